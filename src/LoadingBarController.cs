@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class LoadingBarController : MonoBehaviour {
+
+    public UISlider slider;
+    public UILabel percent;
+    private float startTime;
+    private float percentage;
+
+    void Start() {
+        startTime = Time.time;
+
+        Singleton<MissionReader>.Instantiate();
+
+
+        // Reset to 0 every time this scene starts.
+        PlayerPrefs.SetInt("isStageCleared", 0);
+
+        // These keys are set only when absent. If this runs before the main menu, its defaults win
+        // there: 1 spray and 0 points instead of 2 and 500.
+        if (!PlayerPrefs.HasKey("totalSprays"))
+            PlayerPrefs.SetInt("totalSprays", 1);
+
+        if (!PlayerPrefs.HasKey("totalHealth"))
+            PlayerPrefs.SetInt("totalHealth", 1);
+
+        if (!PlayerPrefs.HasKey("totalPoints"))
+            PlayerPrefs.SetInt("totalPoints", 0);
+    }
+
+    void StartScene()
+    {
+        Application.LoadLevel("MainMenu");
+        Resources.UnloadUnusedAssets();
+        
+    }
+
+    void Update() {
+    }
+}
