@@ -300,6 +300,7 @@ public class GameSceneController : MonoBehaviour
 
     void ClearMission()
     {
+        Singleton<GameController>.Instance.UnlockNextStage();
         GameObject adsObj = GameObject.FindGameObjectWithTag("Admob");
         if (adsObj != null)
         {

@@ -36,5 +36,11 @@ public class LoadingBarController : MonoBehaviour {
     }
 
     void Update() {
+        // The bar fills over a 2 s load, then the main menu opens.
+        percentage = Mathf.Min((Time.time - startTime) / 2f, 1f);
+        slider.sliderValue = percentage;
+        percent.text = Mathf.FloorToInt(percentage * 100) + "%";
+        if (percentage >= 1f)
+            StartScene();
     }
 }

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class Mission
+{
+    public List<Stage> stages = new List<Stage>();
+}
