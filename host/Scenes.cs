@@ -168,7 +168,10 @@ public static class Scenes
     {
         GameObject soldier = Make("Soldier", null, "Enemy");
         soldier.AddComponent<NavMeshAgent>().enabled = false;
-        soldier.AddComponent<Collider>().isTrigger = true;
+        // The trigger is a little smaller than the body's collider, so both reach the attack point.
+        Collider trigger = soldier.AddComponent<Collider>();
+        trigger.isTrigger = true;
+        trigger.radius = 0.3f;
         soldier.AddComponent<AudioSource>();
         soldier.AddComponent<EnemyAI>();
         UIEnemy enemy = soldier.AddComponent<UIEnemy>();
