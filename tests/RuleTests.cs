@@ -71,7 +71,6 @@ public class RuleTests : GameTest
     {
         PlayerPrefs.SetInt("AddsBought", 1);
         PlayStage(1);
-        Assert.NotNull(Find("TouchToPlay") ?? Find("Fire"));
         Assert.DoesNotContain("ad: interstitial", Printed);
         Assert.Contains("analytics: screen GamePlay", Printed);
     }

@@ -64,7 +64,7 @@ namespace UnityEngine
         {
             bool was = activeInHierarchy;
             active = value;
-            if (!was && activeInHierarchy)
+            if (!was && activeInHierarchy && PlayerLoop.building == 0)
                 PlayerLoop.Wake(this);
         }
 
