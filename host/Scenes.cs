@@ -108,9 +108,9 @@ public static class Scenes
         controller.totalHealth = Label("MediPacks", store);
         controller.totalSprays = Label("Sprays", store);
         controller.Lock = Make("Lock", store);
-        controller.tweener = Tween<TweenAlpha>(Hidden("Fader", store));
-        controller.tweener.from = 0;
-        controller.tweener.to = 1;
+        controller.tweener = Tween<TweenAlpha>(Make("Fader", store));
+        controller.tweener.from = 1;
+        controller.tweener.to = 0;
     }
 
     static void GamePlay()
