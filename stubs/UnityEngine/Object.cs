@@ -85,16 +85,9 @@ namespace UnityEngine
             return null;
         }
 
-        static IEnumerable<GameObject> Live()
-        {
-            foreach (GameObject go in PlayerLoop.objects.ToArray())
-                if (!go.destroyed && go.activeInHierarchy)
-                    yield return go;
-        }
-
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Live())
+            foreach (GameObject go in PlayerLoop.Active())
                 if (go.name == name)
                     return go;
             return null;
@@ -109,7 +102,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Live())
+            foreach (GameObject go in PlayerLoop.Active())
                 if (go.tag == tag)
                     found.Add(go);
             return found.ToArray();
