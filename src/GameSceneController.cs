@@ -244,9 +244,8 @@ public class GameSceneController : MonoBehaviour
         {
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            // The 1.4 s delay lets most of the wave spawn first. Enemies spawned after that point
-            // are not moved by this call.
-            Invoke("GetAndMoveEnemies", 1.4f);
+            // The delay, at least 1.4 s, lets the whole wave spawn first, one enemy every 0.15 s.
+            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
         }
         else
         {
@@ -266,7 +265,7 @@ public class GameSceneController : MonoBehaviour
         {
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            Invoke("GetAndMoveEnemies", 1.4f);
+            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
         }
         else
         {
@@ -276,7 +275,7 @@ public class GameSceneController : MonoBehaviour
             waveMultiplier++;
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            Invoke("GetAndMoveEnemies", 1.4f);
+            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
 
             // The interval shrinks by timeDecreasingFactor but never below 10 s, e.g. 25 with a
             // factor of 10 becomes 15, then stays 15.

@@ -16,16 +16,15 @@ public class LoadingBarController : MonoBehaviour {
         // Reset to 0 every time this scene starts.
         PlayerPrefs.SetInt("isStageCleared", 0);
 
-        // These keys are set only when absent. If this runs before the main menu, its defaults win
-        // there: 1 spray and 0 points instead of 2 and 500.
+        // These keys are set only when absent, to the main menu's first-run defaults.
         if (!PlayerPrefs.HasKey("totalSprays"))
-            PlayerPrefs.SetInt("totalSprays", 1);
+            PlayerPrefs.SetInt("totalSprays", 2);
 
         if (!PlayerPrefs.HasKey("totalHealth"))
             PlayerPrefs.SetInt("totalHealth", 1);
 
         if (!PlayerPrefs.HasKey("totalPoints"))
-            PlayerPrefs.SetInt("totalPoints", 0);
+            PlayerPrefs.SetInt("totalPoints", 500);
     }
 
     void StartScene()

@@ -24,6 +24,7 @@ public class StoreUIController : MonoBehaviour {
 		}
 		// A player with no saved points starts with 500, enough for one spray or one medi pack.
 		totalPoints=PlayerPrefs.GetInt("totalPoints",500);
+		totalPointsValue=totalPoints;
 		totalPointsLbl.text=totalPoints+string.Empty;
 		
 		totalHealth.text=PlayerPrefs.GetInt("totalHealth",0)+string.Empty;
@@ -68,13 +69,13 @@ public class StoreUIController : MonoBehaviour {
 	#region purchase Clips
 	//health buy
 	public void HealthBuy(){
-		if(totalPoints>=300){
+		if(totalPointsValue>=300){
 			if(Constants.isSoundOn()){
 				audio.PlayOneShot(btnClip);
 			}
 			// The new total is saved at once; only the label counts down, so leaving mid-count
 			// loses nothing.
-			totalPointsValue=totalPoints-300;
+			totalPointsValue=totalPointsValue-300;
 			int totalhealth=PlayerPrefs.GetInt("totalHealth",0);
 			totalhealth++;
 			totalHealth.text=totalhealth+string.Empty;
@@ -96,11 +97,11 @@ public class StoreUIController : MonoBehaviour {
 	
 	public void SprayBuy(){
 		// A spray costs 500 points against 300 for a medi pack.
-		if(totalPoints>=500){
+		if(totalPointsValue>=500){
 			if(Constants.isSoundOn()){
 				audio.PlayOneShot(btnClip);
 			}
-			totalPointsValue=totalPoints-500;
+			totalPointsValue=totalPointsValue-500;
 			int totalsprays=PlayerPrefs.GetInt("totalSprays",0);
 			totalsprays++;
 			totalSprays.text=totalsprays+string.Empty;
@@ -168,6 +169,7 @@ public class StoreUIController : MonoBehaviour {
 			// running does not shrink the bonus.
 			totalPoints=PlayerPrefs.GetInt("totalPoints",500);
 			totalPoints+=1000;
+			totalPointsValue=totalPoints;
 			PlayerPrefs.SetInt("totalPoints",totalPoints);
 			totalPointsLbl.text=totalPoints+string.Empty;
 			count = 0;

@@ -190,7 +190,8 @@ public class UIController : MonoBehaviour {
 		// The pack restores full health, 100, and is used only if at least one is left.
 		if(totalhealth>0){
 			Singleton<GameController>.Instance.gameSceneController.playerhealth=100;
-			setPlayerHealth(100);
+			player_health_slider.sliderValue=1f;
+			playerHealth.text="100";
 			totalhealth--;
 			PlayerPrefs.SetInt("totalHealth",totalhealth);
 			healthCount.text=totalhealth+string.Empty;

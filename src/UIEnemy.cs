@@ -59,8 +59,8 @@ public class UIEnemy : MonoBehaviour {
 
 	#region Functions :: Enemy moving
 	public void MoveEnemy(){
-			// Once an enemy reaches the player it no longer walks.
-			if(isReached){
+			// Once an enemy reaches the player or dies it no longer walks.
+			if(isReached || isdied){
 				return;
 			}
 		if(rootjoint!=null){
@@ -134,7 +134,7 @@ public class UIEnemy : MonoBehaviour {
 			if(Constants.isSoundOn()){
 				audio.PlayOneShot(deadClip);
 			}
-			rootjoint.parent.localPosition+=new Vector3(0,0.3f,0);
+			positionSetonDeath();
 			Singleton<GameController>.Instance.gameSceneController.IncrementEnemiesCount();
 			
 			animator.Play("Dead",0,0);

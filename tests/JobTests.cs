@@ -13,9 +13,9 @@ public class JobTests : GameTest
         Assert.Equal("Loading", PlayerLoop.sceneName);
         Assert.InRange(Find("Bar").GetComponent<UISlider>().sliderValue, 0.45f, 0.55f);
         Assert.InRange(int.Parse(Label("Percent").TrimEnd('%')), 45, 55);
-        Assert.Equal(0, PlayerPrefs.GetInt("totalPoints", -1));
+        Assert.Equal(500, PlayerPrefs.GetInt("totalPoints", -1));
         Assert.Equal(1, PlayerPrefs.GetInt("totalHealth", -1));
-        Assert.Equal(1, PlayerPrefs.GetInt("totalSprays", -1));
+        Assert.Equal(2, PlayerPrefs.GetInt("totalSprays", -1));
         Run("wait 1.1");
         Assert.Equal("MainMenu", PlayerLoop.sceneName);
         Assert.Equal(1, TimesPrinted("scene: MainMenu"));
@@ -74,11 +74,12 @@ public class JobTests : GameTest
         Run("load Store", "wait 0.02", "send Store HealthBuy", "wait 0.5");
         Assert.Equal("2", Label("MediPacks"));
         Assert.InRange(int.Parse(Label("Points")), 501, 799);
-        Run("wait 0.6");
-        Assert.Equal("500", Label("Points"));
-        Run("send Store SprayBuy", "wait 2");
+        // A purchase while the label still counts down pays from the saved total.
+        Run("send Store SprayBuy");
+        Assert.Equal(0, PlayerPrefs.GetInt("totalPoints"));
+        Run("wait 2.5");
         Assert.Equal("0", Label("Points"));
-        Assert.Equal(2, PlayerPrefs.GetInt("totalSprays"));
+        Assert.Equal(3, PlayerPrefs.GetInt("totalSprays"));
         Run("send Store HealthBuy");
         Assert.Equal("not enough Points!!", Label("NotEnoughText"));
         Assert.Equal("2", Label("MediPacks"));
@@ -125,9 +126,13 @@ public class JobTests : GameTest
         Run("aim Body", "press Fire", "release Fire");
         Assert.Equal("29", Label("Bullets"));
         Assert.Equal(0.7f, Find("EnemyHealthBar").GetComponent<UISlider>().sliderValue, 3);
+        Transform hit = Find("Head").transform.parent;
         Run("wait 0.2", "aim Head", "press Fire", "release Fire");
         Assert.Equal("1", Label("Kills"));
         Assert.Equal(1, Scene.headShotsCount);
+        float z = hit.position.z;
+        Run("wait 1");
+        Assert.Equal(z, hit.position.z);
         Assert.Null(Find("Warning"));
         Run("aim UICamera", "press Fire", "wait 5", "release Fire");
         Assert.Equal("0", Label("Bullets"));
@@ -143,8 +148,13 @@ public class JobTests : GameTest
         PlayerPrefs.SetString("unlockedMissions", "1_2");
         PlayerPrefs.SetInt("totalSprays", 2);
         PlayStage(1);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemy").Length);
-        Run("send UIRoot SprayTapped", "wait 3.7");
+        GameObject[] first = GameObject.FindGameObjectsWithTag("Enemy");
+        Assert.Equal(2, first.Length);
+        Run("send UIRoot SprayTapped", "wait 1.62");
+        float z = first[0].transform.position.z;
+        Run("wait 1.9");
+        Assert.Equal(z, first[0].transform.position.z);
+        Run("wait 0.18");
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy").Length);
         Run("send UIRoot SprayTapped", "wait 3.5");
         Assert.Equal("5", Label("Kills"));
@@ -193,14 +203,19 @@ public class JobTests : GameTest
     [Fact]
     public void Spray_KillsEveryEnemyLaterAndOnlyOnceAtATime()
     {
+        PlayerPrefs.SetInt("totalSprays", 1);
         PlayStage(1);
         Run("send UIRoot SprayTapped", "send UIRoot SprayTapped");
         Assert.Equal("0", Label("Sprays"));
         Assert.Null(Find("NotEnoughText"));
-        Run("wait 1.5");
+        Transform hit = Find("Head").transform.parent;
+        Run("wait 1", "aim Body", "press Fire", "release Fire", "wait 0.44");
         Assert.Equal("", Label("Kills"));
         Run("wait 0.1");
         Assert.Equal("2", Label("Kills"));
+        float z = hit.position.z;
+        Run("wait 1");
+        Assert.Equal(z, hit.position.z);
         Run("send UIRoot SprayTapped");
         Assert.Equal("Spray pack is Empty!!", Label("NotEnoughText"));
     }
@@ -215,6 +230,7 @@ public class JobTests : GameTest
         Assert.Equal(60f, Find("FpsMain").camera.fieldOfView);
         Run("send UIRoot SwitchGun", "send UIRoot SwitchGun");
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentWeapon"));
+        Find("Soldier").GetComponent<UIEnemy>().rootjoint = null;
         Run("aim Body", "press Fire", "release Fire");
         Assert.Equal("1", Label("Kills"));
         Run("send UIRoot SwitchGun", "send UIRoot SwitchGun");

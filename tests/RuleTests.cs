@@ -94,10 +94,10 @@ public class RuleTests : GameTest
         Assert.False(Find("Store").GetComponent<StoreUIController>().Lock.activeSelf);
         for (int i = 0; i < 15; i++)
             Run("send Store HiddenPressed");
-        Assert.Equal("0", Label("Points"));
+        Assert.Equal("500", Label("Points"));
         Run("send Store HiddenPressed");
-        Assert.Equal("1000", Label("Points"));
-        Assert.Equal(1000, PlayerPrefs.GetInt("totalPoints"));
+        Assert.Equal("1500", Label("Points"));
+        Assert.Equal(1500, PlayerPrefs.GetInt("totalPoints"));
         Run("send Store BackPressed", "wait 1");
         Assert.Equal("MissionSelection", PlayerLoop.sceneName);
     }

@@ -112,6 +112,7 @@ namespace UnityEngine
     {
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Clamp01(float value) { return Math.Max(0f, Math.Min(1f, value)); }
 
         public static float MoveTowards(float current, float target, float maxDelta)
