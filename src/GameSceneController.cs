@@ -95,7 +95,7 @@ public class GameSceneController : MonoBehaviour
         }
 
 
-        uiController = GameObject.FindGameObjectWithTag("UIRoot").GetComponent<UIController>() as UIController;
+        uiController = GameObject.FindGameObjectWithTag("UIRoot").GetComponent<UIController>();
         showLoading();
         selectedMission = Singleton<GameController>.Instance.SelectedMission;
 
@@ -143,7 +143,7 @@ public class GameSceneController : MonoBehaviour
         foreach (Enemy enemyRef in Waves[currentWaveNo - 1].enemies)
         {
             // prefabName must name a prefab under a Resources folder.
-            GameObject enemy = Instantiate(Resources.Load(enemyRef.prefabName)) as GameObject; ;
+            GameObject enemy = Instantiate(Resources.Load(enemyRef.prefabName)) as GameObject;
             enemy.GetComponent<UIEnemy>().SetEnemyModel(enemyRef);
 
 
@@ -164,7 +164,7 @@ public class GameSceneController : MonoBehaviour
     {
         yield return new WaitForSeconds(1.8f);
         // The environment prefab is "Mission" plus the mission number, e.g. "Mission3".
-        GameObject environment = Instantiate(Resources.Load("Mission" + selectedMission)) as GameObject; ;
+        GameObject environment = Instantiate(Resources.Load("Mission" + selectedMission)) as GameObject;
 
         yield return new WaitForSeconds(0.7f);
 

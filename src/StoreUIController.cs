@@ -150,7 +150,7 @@ public class StoreUIController : MonoBehaviour {
 		}
 	}
 	
-	public UnityEngine.GameObject Lock;
+	public GameObject Lock;
 	public TweenAlpha tweener;
 	private void dofade(){
 		tweener.gameObject.SetActive(true);

@@ -133,7 +133,7 @@ public class UIController : MonoBehaviour {
 	}
 	
 	public void setTime(int t){
-		time.text=t.ToString()+string.Empty;
+		time.text=t.ToString();
 	}
 	#endregion
 	
