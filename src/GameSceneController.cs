@@ -46,6 +46,7 @@ public class GameSceneController : MonoBehaviour
     float timeForWaveGeneration = 0;
     float waveStartTime;
     float timeDecreasingFactor = 0;
+    const float enemySpawnInterval = 0.15f;
 
 
     public GameObject FPSCam;
@@ -147,7 +148,7 @@ public class GameSceneController : MonoBehaviour
             enemy.GetComponent<UIEnemy>().SetEnemyModel(enemyRef);
 
 
-            yield return new WaitForSeconds(0.15f);
+            yield return new WaitForSeconds(enemySpawnInterval);
 
         }
 
@@ -227,6 +228,13 @@ public class GameSceneController : MonoBehaviour
     
 
     }
+
+    // The wave moves once all of it has spawned, and never before 1.4 s.
+    float WaveMoveDelay()
+    {
+        return Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * enemySpawnInterval);
+    }
+
     void GetAndMoveEnemies()
     {
         GameObject[] armyMen = GameObject.FindGameObjectsWithTag("Enemy");
@@ -244,8 +252,7 @@ public class GameSceneController : MonoBehaviour
         {
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            // The delay, at least 1.4 s, lets the whole wave spawn first, one enemy every 0.15 s.
-            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
+            Invoke("GetAndMoveEnemies", WaveMoveDelay());
         }
         else
         {
@@ -265,7 +272,7 @@ public class GameSceneController : MonoBehaviour
         {
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
+            Invoke("GetAndMoveEnemies", WaveMoveDelay());
         }
         else
         {
@@ -275,7 +282,7 @@ public class GameSceneController : MonoBehaviour
             waveMultiplier++;
             this.enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave();
             StartCoroutine(InitEnemies());
-            Invoke("GetAndMoveEnemies", Mathf.Max(1.4f, Waves[currentWaveNo - 1].enemies.Count * 0.15f));
+            Invoke("GetAndMoveEnemies", WaveMoveDelay());
 
             // The interval shrinks by timeDecreasingFactor but never below 10 s, e.g. 25 with a
             // factor of 10 becomes 15, then stays 15.
